@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class AndroidKeys : MonoBehaviour
+{
+	void Awake ()
+	{
+		// Kept alive across scene loads, so one instance handles the back and menu keys in every
+		// scene.
+		DontDestroyOnLoad (this);
+	}
+	
+	void Update ()
+	{
+		if(Input.GetKeyDown (KeyCode.Escape) == true)
+		{
+			// The back key in a settings scene returns to its matching game scene. Help returns to
+			// whatever scene opened it. Any other scene quits the app.
+			if (Application.loadedLevelName.Equals ("ChordsSettingsScene"))
+				Application.LoadLevel ("ChordsScene");
+			else if (Application.loadedLevelName.Equals ("IntervalsSettingsScene"))
+				Application.LoadLevel ("IntervalsScene");
+			else if (Application.loadedLevelName.Equals ("NotesSettingsScene"))
+				Application.LoadLevel ("NotesScene");
+			else if (Application.loadedLevelName.Equals ("ScalesSettingsScene"))
+				Application.LoadLevel ("ScalesScene");
+			else if (Application.loadedLevelName.Equals ("HelpScene"))
+				Application.LoadLevel (HelpSceneManager.prevLoadedScene);
+			else
+				Application.Quit();
+		}
+		else if(Input.GetKeyDown (KeyCode.Menu) == true)
+		{
+			// The current scene index must be stored before loading Help, because Help's back key
+			// reads it to return here.
+			HelpSceneManager.prevLoadedScene = Application.loadedLevel;
+			Application.LoadLevel ("HelpScene");
+		}
+	}
+}
