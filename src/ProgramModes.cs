@@ -1,0 +1,7 @@
+public enum ProgramModes
+{
+	Notes,
+	Intervals,
+	Chords,
+	Scales
+}

@@ -1,0 +1,5 @@
+public enum ProgramState
+{
+	Questioning,
+	Answer_Revealed
+}
