@@ -55,6 +55,8 @@ public class MainProgramManager : MonoBehaviour {
 		
 		_instance = this;
 		
+		SwitchOnUnsavedSettings();
+		
 		// All groups are activated once here; modes are switched by position rather than by
 		// activation.
 		_NotesRootGroup.gameObject.SetActiveRecursively( true );
@@ -67,6 +69,27 @@ public class MainProgramManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		LoadMode( _modeSelected );
+	}
+	
+	/// <summary>
+	/// On the first start no setting is saved, and each quiz needs at least one switched on: every
+	/// note and scale setting that was never saved is switched on and saved.
+	/// </summary>
+	void SwitchOnUnsavedSettings() {
+		
+		for ( int i = 0; i < 12; i++ )
+			SwitchOnUnsavedSetting( "NoteSetting-" + ((Notes)i).ToString() );
+		
+		for ( int i = 0; i < (int)Scales.ScaleName.TOTAL; i++ )
+			SwitchOnUnsavedSetting( "ScalesSetting-" + ((Scales.ScaleName)i).ToString() );
+		
+		PreviewLabs.PlayerPrefs.Flush();
+	}
+	
+	void SwitchOnUnsavedSetting( string key ) {
+		
+		if ( !PreviewLabs.PlayerPrefs.HasKey( key ) )
+			PreviewLabs.PlayerPrefs.SetInt( key, 1 );
 	}
 	
 	/// <summary>

@@ -27,6 +27,8 @@ namespace UnityEngine
 		internal static bool building;
 		internal static int frameCount;
 		internal static string pendingScene;
+		/// <summary>How many scenes have loaded, so the host can let a new scene start before it shows it.</summary>
+		public static int LoadCount { get; private set; }
 
 		/// <summary>Every line the game printed: logs, sounds, scene loads, URLs and quit.</summary>
 		public static readonly List<string> Output = new List<string>();
@@ -131,6 +133,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.Where(go => go.transform.parent == null && !go.keepOnLoad).ToList()) go.DestroyNow();
 			Application.loadedLevel = index;
 			Application.loadedLevelName = name;
+			LoadCount++;
 			Print("load " + name);
 			Build(scenes[index].build);
 		}

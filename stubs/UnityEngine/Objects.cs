@@ -124,7 +124,7 @@ namespace UnityEngine
 		internal override void DestroyNow()
 		{
 			base.DestroyNow();
-			foreach (Component c in components) c.DestroyNow();
+			foreach (Component c in components.ToList()) c.DestroyNow();
 			foreach (Transform child in transform.children.ToList()) child.gameObject.DestroyNow();
 			transform.parent = null;
 			Engine.objects.Remove(this);
