@@ -15,6 +15,9 @@ public static class Scenes
 		sprites.spriteNames.Add("blank");
 		Engine.AddScene("MainScene", MainScene);
 		Engine.AddScene("HelpScene", HelpScene);
+		Engine.AddScene("NotesSettingsScene", NotesSettingsScene);
+		Engine.AddScene("ScalesSettingsScene", ScalesSettingsScene);
+		Engine.AddScene("IntervalsSettingsScene", IntervalsSettingsScene);
 	}
 
 	/// <summary>The objects that the game keeps across scenes: in Unity they sit in the first scene.</summary>
@@ -97,6 +100,82 @@ public static class Scenes
 		scroll.pageIndicators = Enumerable.Range(1, 3).Select(i => Sprite(Make("PageIndicator" + i, 280 + 40 * (i - 1), 40, -10), "PageNotSelected-hd")).ToArray();
 		scroll.pageSelectedSpriteName = Name("PageSelected-hd");
 		scroll.pageNotSelectedSpriteName = "PageNotSelected-hd";
+	}
+
+	static void NotesSettingsScene()
+	{
+		MainCamera();
+		NotesSettingsManager manager = Make("NotesSettingsManager", 0, 0).AddComponent<NotesSettingsManager>();
+		manager.toggleButtons = Enumerable.Range(0, 12).Select(i => Toggle("Note-" + (Notes)i, 140 + 180 * (i % 3), 760 - 150 * (i / 3))).ToArray();
+		DoneButton(manager);
+	}
+
+	static void ScalesSettingsScene()
+	{
+		MainCamera();
+		ScalesSettingsManager manager = Make("ScalesSettingsManager", 0, 0).AddComponent<ScalesSettingsManager>();
+		Transform list = ScrollList("ScalesList");
+		manager.toggleButtons = Enumerable.Range(0, (int)Scales.ScaleName.TOTAL).Select(i => Toggle("Scale-" + (Scales.ScaleName)i, 520, 820 - 56 * i, list)).ToArray();
+		manager.randomizeNotesButton = Toggle("RandomizeNotes", 520, 80, list);
+		DoneButton(manager);
+		BuyDialog();
+	}
+
+	static void IntervalsSettingsScene()
+	{
+		MainCamera();
+		IntervalsSettingsManager manager = Make("IntervalsSettingsManager", 0, 0).AddComponent<IntervalsSettingsManager>();
+		manager.toggleButtons = Enumerable.Range(0, 12).Select(i => Toggle("Interval-" + (Intervals.IntervalName)i, 170 + 300 * (i % 2), 820 - 80 * (i / 2))).ToArray();
+		manager.arpeggiateButton = Toggle("Arpeggiate", 320, 320);
+		manager.ascendingButton = Toggle("Ascending", 140, 220);
+		manager.descendingButton = Toggle("Descending", 320, 220);
+		manager.bothButton = Toggle("Both", 500, 220);
+		DoneButton(manager);
+		BuyDialog();
+		GameObject knob = Make("Switch", 320, 100, -10);
+		Sprite(knob, "SwitchKnob-hd");
+		Box(knob, 60, 60);
+		knob.AddComponent<MyHorizontalToggleSwitch>().width = 120;
+	}
+
+	/// <summary>A scrolling list whose collider lies behind the toggles on it.</summary>
+	static Transform ScrollList(string name)
+	{
+		GameObject list = Make(name, 0, 0);
+		Box(list, 640, 4000).center = new Vector3(320, 0, 0);
+		list.AddComponent<TouchScrollVertical>();
+		return list.transform;
+	}
+
+	static MyToggleButton Toggle(string name, float x, float y, Transform parent = null)
+	{
+		GameObject go = Make(name, x, y, -10, parent);
+		Sprite(go, "ToggleOff-hd");
+		Box(go, 120, 48);
+		MyToggleButton toggle = go.AddComponent<MyToggleButton>();
+		toggle.toggledStateSpriteName = Name("ToggleOn-hd");
+		toggle.nonToggledStateSpriteName = "ToggleOff-hd";
+		Name(toggle.getFullVersionSpriteName);
+		return toggle;
+	}
+
+	static void DoneButton(MonoBehaviour manager)
+	{
+		tk2dButton done = TkButton("Done", 560, 920, "Done-hd", 120, 60);
+		done.targetObject = manager.gameObject;
+		done.messageName = "OnDoneButtonPressed";
+	}
+
+	/// <summary>The buy dialog, scaled to zero until it is shown.</summary>
+	static void BuyDialog()
+	{
+		GameObject dialog = Make("BuyAppDialog", 320, 480, -100);
+		dialog.transform.localScale = Vector3.zero;
+		Sprite(dialog, "BuyAppDialog-hd");
+		Box(dialog, 520, 320);
+		BuyAppDialogPanel panel = dialog.AddComponent<BuyAppDialogPanel>();
+		panel.okButton = TkButton("BuyOK", -110, -100, "OK-hd", 180, 80, dialog.transform);
+		panel.cancelButton = TkButton("BuyCancel", 110, -100, "Cancel-hd", 180, 80, dialog.transform);
 	}
 
 	static void MainCamera()

@@ -13,16 +13,16 @@ public class AndroidKeys : MonoBehaviour
 	{
 		if(Input.GetKeyDown (KeyCode.Escape) == true)
 		{
-			// The back key in a settings scene returns to its matching game scene. Help returns to
-			// whatever scene opened it. Any other scene quits the app.
+			// The back key in a settings scene returns to MainScene, which brings back the mode that
+			// was shown. Help returns to whatever scene opened it. Any other scene quits the app.
 			if (Application.loadedLevelName.Equals ("ChordsSettingsScene"))
-				Application.LoadLevel ("ChordsScene");
+				Application.LoadLevel ("MainScene");
 			else if (Application.loadedLevelName.Equals ("IntervalsSettingsScene"))
-				Application.LoadLevel ("IntervalsScene");
+				Application.LoadLevel ("MainScene");
 			else if (Application.loadedLevelName.Equals ("NotesSettingsScene"))
-				Application.LoadLevel ("NotesScene");
+				Application.LoadLevel ("MainScene");
 			else if (Application.loadedLevelName.Equals ("ScalesSettingsScene"))
-				Application.LoadLevel ("ScalesScene");
+				Application.LoadLevel ("MainScene");
 			else if (Application.loadedLevelName.Equals ("HelpScene"))
 				Application.LoadLevel (HelpSceneManager.prevLoadedScene);
 			else

@@ -60,6 +60,7 @@ namespace UnityEngine
 		/// <summary>Distance along the ray to where it enters the box, or -1 when it misses.</summary>
 		internal float Enter(Ray ray)
 		{
+			if (size.x == 0 || size.y == 0) return -1;
 			float near = 0, far = float.MaxValue;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
