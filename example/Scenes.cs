@@ -18,6 +18,7 @@ public static class Scenes
 		Engine.AddScene("NotesSettingsScene", NotesSettingsScene);
 		Engine.AddScene("ScalesSettingsScene", ScalesSettingsScene);
 		Engine.AddScene("IntervalsSettingsScene", IntervalsSettingsScene);
+		Engine.AddScene("ChordsSettingsScene", ChordsSettingsScene);
 	}
 
 	/// <summary>The objects that the game keeps across scenes: in Unity they sit in the first scene.</summary>
@@ -55,7 +56,19 @@ public static class Scenes
 		Text(Make("OptionsTooltipText", 0, 0, -1, tooltip.transform), "Tap the gear for options");
 		tooltip.AddComponent<OptionTooltipDisplay>();
 		NotesGroup(main._NotesRootGroup);
+		ChordsGroup(main._ChordsRootGroup);
 		ScalesGroup(main._ScalesRootGroup);
+	}
+
+	static void ChordsGroup(Transform group)
+	{
+		ChordsProgramManager manager = Make("ChordsProgramManager", 0, 0, 0, group).AddComponent<ChordsProgramManager>();
+		Labels(manager, "Chords", group);
+		manager.answerTextmeshReference = Text(Make("ChordsAnswer", 440, 800, -10, group), "");
+		ChordsInputManager input = Make("ChordsInputManager", 0, 0, 0, group).AddComponent<ChordsInputManager>();
+		input.PlayButtonReference = PlayButton("Chords", group);
+		input.SettingsButtonReference = SettingsButton("Chords", group);
+		input.chordOptionButtonReferencesInSequence = OptionButtons("Chords", group);
 	}
 
 	static void NotesGroup(Transform group)
@@ -117,6 +130,17 @@ public static class Scenes
 		Transform list = ScrollList("ScalesList");
 		manager.toggleButtons = Enumerable.Range(0, (int)Scales.ScaleName.TOTAL).Select(i => Toggle("Scale-" + (Scales.ScaleName)i, 520, 820 - 56 * i, list)).ToArray();
 		manager.randomizeNotesButton = Toggle("RandomizeNotes", 520, 80, list);
+		DoneButton(manager);
+		BuyDialog();
+	}
+
+	static void ChordsSettingsScene()
+	{
+		MainCamera();
+		ChordsSettingsManager manager = Make("ChordsSettingsManager", 0, 0).AddComponent<ChordsSettingsManager>();
+		Transform list = ScrollList("ChordsList");
+		list.GetComponent<TouchScrollVertical>().maxYOffset = 56 * 27;
+		manager.toggleButtons = Enumerable.Range(0, (int)Chords.ChordName.TOTAL).Select(i => Toggle("Chord-" + (Chords.ChordName)i, 520, 820 - 56 * i, list)).ToArray();
 		DoneButton(manager);
 		BuyDialog();
 	}

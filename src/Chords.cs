@@ -124,7 +124,7 @@ public class Chords
 		case ChordName.MAJOR7: 		return new int[] { 4, 3, 4 };
 		case ChordName.MAJOR69: 	return new int[] { 4, 3, 2, 5 };
 		case ChordName.MAJOR7b5: 		return new int[] { 4, 2, 5 };
-		case ChordName.MAJOR9: 		return new int[] { 4, 3, 2, 5 };
+		case ChordName.MAJOR9: 		return new int[] { 4, 3, 4, 3 };
 		case ChordName.MAJOR9h11: 		return new int[] { 4, 3, 4, 3, 4 };
 		case ChordName.MAJOR11: 		return new int[] { 4, 3, 4, 3, 3 };
 		case ChordName.MAJOR13: 		return new int[] { 4, 3, 4, 3, 3, 4 };
@@ -137,7 +137,7 @@ public class Chords
 		case ChordName.MINOR6: 		return new int[] { 3, 4, 2 };
 		case ChordName.MINOR7: 		return new int[] { 3, 4, 3 };
 		case ChordName.MINOR69: 	return new int[] { 3, 4, 2, 5 };
-		case ChordName.MINOR7b5: 		return new int[] { 3, 3, 5 };
+		case ChordName.MINOR7b5: 		return new int[] { 3, 3, 4 };
 		case ChordName.MINMAJ7: 		return new int[] { 3, 4, 4 };
 		case ChordName.MINMAJ11: 		return new int[] { 3, 4, 4, 3, 3 };
 		case ChordName.MINMAJ13: 		return new int[] { 3, 4, 4, 3, 3, 4 };

@@ -73,12 +73,15 @@ public class MainProgramManager : MonoBehaviour {
 	
 	/// <summary>
 	/// On the first start no setting is saved, and each quiz needs at least one switched on: every
-	/// note and scale setting that was never saved is switched on and saved.
+	/// note, chord and scale setting that was never saved is switched on and saved.
 	/// </summary>
 	void SwitchOnUnsavedSettings() {
 		
 		for ( int i = 0; i < 12; i++ )
 			SwitchOnUnsavedSetting( "NoteSetting-" + ((Notes)i).ToString() );
+		
+		for ( int i = 0; i < (int)Chords.ChordName.TOTAL; i++ )
+			SwitchOnUnsavedSetting( "ChordSetting-" + ((Chords.ChordName)i).ToString() );
 		
 		for ( int i = 0; i < (int)Scales.ScaleName.TOTAL; i++ )
 			SwitchOnUnsavedSetting( "ScalesSetting-" + ((Scales.ScaleName)i).ToString() );

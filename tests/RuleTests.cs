@@ -26,4 +26,14 @@ public class RuleTests
 			Spell(Scales.GetNotesToPlay(Root(0, 11), Scales.ScaleName.MAJOR_IONIAN, true)));
 		Assert.Equal("1-0 1-3 1-5 1-7 1-10 2-0", Spell(Scales.GetNotesToPlay(Root(1, 0), Scales.ScaleName.MINOR_PENTATONIC, false)));
 	}
+
+	[Fact]
+	public void MajorNinthDiffersFromSixNineAndHalfDiminishedEndsOnAMinorSeventh()
+	{
+		Assert.NotEqual(Spell(Chords.GetNotesToPlay(Root(0, 0), Chords.ChordName.MAJOR69)), Spell(Chords.GetNotesToPlay(Root(0, 0), Chords.ChordName.MAJOR9)));
+		Assert.Equal("0-0 0-4 0-7 0-11 1-2", Spell(Chords.GetNotesToPlay(Root(0, 0), Chords.ChordName.MAJOR9)));
+		IntervalNote[] halfDiminished = Chords.GetNotesToPlay(Root(0, 0), Chords.ChordName.MINOR7b5);
+		IntervalNote last = halfDiminished[halfDiminished.Length - 1];
+		Assert.Equal(10, (last.interval - halfDiminished[0].interval) * 12 + last.note - halfDiminished[0].note);
+	}
 }
