@@ -92,7 +92,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Engine.objects.Where(go => go.activeInHierarchy).ToList())
 				foreach (Collider c in go.components.OfType<Collider>())
-					if (c != null && c.Raycast(ray, out RaycastHit hit, float.MaxValue))
+					if (c.Raycast(ray, out RaycastHit hit, float.MaxValue))
 						yield return hit;
 		}
 

@@ -42,7 +42,7 @@ namespace UnityEngine
 		/// <summary>The first live component of that type on an active object.</summary>
 		public static Object FindObjectOfType(Type type)
 		{
-			return Engine.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).FirstOrDefault(c => type.IsInstanceOfType(c) && c != null);
+			return Engine.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 
 		internal virtual void DestroyNow() { destroyed = true; }
@@ -93,8 +93,8 @@ namespace UnityEngine
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public T GetComponent<T>() { return components.Where(c => c != null).OfType<T>().FirstOrDefault(); }
-		public T[] GetComponents<T>() { return components.Where(c => c != null).OfType<T>().ToArray(); }
+		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>()
 		{
@@ -111,7 +111,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName)
 		{
 			bool received = false;
-			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => b != null).ToList())
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
 			{
 				MethodInfo m = MonoBehaviour.Method(b.GetType(), methodName);
 				if (m == null) continue;
@@ -131,6 +131,7 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A destroyed component leaves its object's list at once, so the lists hold live ones only.</summary>
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
