@@ -77,22 +77,29 @@ public class MainProgramManager : MonoBehaviour {
 	/// </summary>
 	void SwitchOnUnsavedSettings() {
 		
+		bool anySwitchedOn = false;
+		
 		for ( int i = 0; i < 12; i++ )
-			SwitchOnUnsavedSetting( "NoteSetting-" + ((Notes)i).ToString() );
+			anySwitchedOn |= SwitchOnUnsavedSetting( "NoteSetting-" + ((Notes)i).ToString() );
 		
 		for ( int i = 0; i < (int)Chords.ChordName.TOTAL; i++ )
-			SwitchOnUnsavedSetting( "ChordSetting-" + ((Chords.ChordName)i).ToString() );
+			anySwitchedOn |= SwitchOnUnsavedSetting( "ChordSetting-" + ((Chords.ChordName)i).ToString() );
 		
 		for ( int i = 0; i < (int)Scales.ScaleName.TOTAL; i++ )
-			SwitchOnUnsavedSetting( "ScalesSetting-" + ((Scales.ScaleName)i).ToString() );
+			anySwitchedOn |= SwitchOnUnsavedSetting( "ScalesSetting-" + ((Scales.ScaleName)i).ToString() );
 		
-		PreviewLabs.PlayerPrefs.Flush();
+		// The file is written only when something was switched on, not on every load of MainScene.
+		if ( anySwitchedOn )
+			PreviewLabs.PlayerPrefs.Flush();
 	}
 	
-	void SwitchOnUnsavedSetting( string key ) {
+	bool SwitchOnUnsavedSetting( string key ) {
 		
-		if ( !PreviewLabs.PlayerPrefs.HasKey( key ) )
-			PreviewLabs.PlayerPrefs.SetInt( key, 1 );
+		if ( PreviewLabs.PlayerPrefs.HasKey( key ) )
+			return false;
+		
+		PreviewLabs.PlayerPrefs.SetInt( key, 1 );
+		return true;
 	}
 	
 	/// <summary>
