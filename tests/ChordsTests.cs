@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -17,13 +16,9 @@ public class ChordsTests
 		Assert.Contains("ChordsOption3Text (470, 300) \"\"", output);
 		Assert.Empty(Game.Played(Game.Run("wait 1")));
 
-		string option = Regex.Match(output, "ChordsOption0Text \\(170, 600\\) (\".*\")").Groups[1].Value;
-		output = Game.Run(Game.Click("ChordsOption0"), "show");
+		output = Game.AnswerFirstOption("Chords", output);
 		Assert.Equal(4, Game.Played(output).Length);
-		bool right = output.Contains("ChordsAnswer (440, 800) " + option);
 		Assert.Matches("ChordsAnswer \\(440, 800\\) \"(Maj|Min|Dom 7)\"", output);
-		Assert.Contains(right ? "Right-hd" : "Wrong-hd", output);
-		Assert.Contains("ChordsScore (120, 930) \"" + (right ? 1 : 0) + "\"", output);
 
 		Assert.Contains("load ChordsSettingsScene", Game.Run(Game.Click("ChordsSettings")));
 		Assert.Contains("MenuChordsClick-hd", Game.Run("key Escape", "show"));

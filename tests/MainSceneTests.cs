@@ -48,12 +48,7 @@ public class MainSceneTests
 		Assert.Single(Game.Played(Game.Run("wait 0.5")));
 		Assert.Equal(13, Game.Played(Game.Run("wait 7")).Length);
 
-		string option = Regex.Match(output, "ScalesOption0Text \\(170, 600\\) (\".*\")").Groups[1].Value;
-		output = Game.Run(Game.Click("ScalesOption0"), "show");
-		Assert.Single(Game.Played(output));
-		bool right = output.Contains("ScalesAnswer (440, 800) " + option);
-		Assert.Contains(right ? "Right-hd" : "Wrong-hd", output);
-		Assert.Contains("ScalesScore (120, 930) \"" + (right ? 1 : 0) + "\"", output);
+		Assert.Single(Game.Played(Game.AnswerFirstOption("Scales", output)));
 
 		PreviewLabs.PlayerPrefs.SetInt("ScalesSetting-RandomizeNotes", 1);
 		string[] shuffled = Game.Played(Game.Run(Play, "wait 4"));
