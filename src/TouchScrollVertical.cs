@@ -64,12 +64,15 @@ public class TouchScrollVertical : MonoBehaviour {
 				}
 		}
 		
-		// if the mouse is released, reset all the buffered values
-		else if (Input.GetMouseButtonUp (0)) {
+		// if the mouse is released, reset all the buffered values; checked apart from the press, so a
+		// press and release in one frame still end the touch
+		if (Input.GetMouseButtonUp (0)) {
+				// criteria for drifting - distance between this and the oldest buffered touch, only
+				// when the touch began on the list
+				if (isBeginPressed)
+					acceleration = lastTouches.Peek().y - Input.mousePosition.y; 
+				
 				isBeginPressed = false;
-			
-				// criteria for drifting - distance between this and the oldest buffered touch
-				acceleration = lastTouches.Peek().y - Input.mousePosition.y; 
 			
 				lastTouches.Clear();
 		}

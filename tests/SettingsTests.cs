@@ -84,8 +84,10 @@ public class SettingsTests
 	public void ScrollListDriftsAfterReleaseThenSpringsBackInsideItsRange()
 	{
 		Game.Start();
-		Game.Run("load ScalesSettingsScene", "drag 200 300 200 320");
+		Game.Run("load ScalesSettingsScene", "drag 520 820 520 680", "wait 0.1");
 		Transform list = GameObject.Find("ScalesList").transform;
+		Assert.Equal(0, list.localPosition.y);
+		Game.Run("drag 200 300 200 320");
 		Assert.Equal(24, list.localPosition.y, 2);
 		Game.Run("wait 0.1");
 		Assert.True(list.localPosition.y > 35);
