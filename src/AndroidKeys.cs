@@ -31,8 +31,9 @@ public class AndroidKeys : MonoBehaviour
 		else if(Input.GetKeyDown (KeyCode.Menu) == true)
 		{
 			// The current scene index must be stored before loading Help, because Help's back key
-			// reads it to return here.
-			HelpSceneManager.prevLoadedScene = Application.loadedLevel;
+			// reads it to return here. In Help itself it is kept, so back still leaves Help.
+			if (!Application.loadedLevelName.Equals ("HelpScene"))
+				HelpSceneManager.prevLoadedScene = Application.loadedLevel;
 			Application.LoadLevel ("HelpScene");
 		}
 	}

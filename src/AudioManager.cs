@@ -87,8 +87,11 @@ public class AudioManager : MonoBehaviour
 				sources[i].clip = scaleClipsArray[notes[i].interval].notesClipsArray[notes[i].note];
 				sources[i].Play();
 			}
+			// A source with no clip to play is destroyed at once.
 			if (sources[i] && sources[i].clip)
 				Destroy(sources[i], sources[i].clip.length);
+			else
+				Destroy(sources[i]);
 			
 			// With a delay of 0 every note starts in the same frame and sounds as a chord. A
 			// positive delay plays them one after another.

@@ -20,8 +20,13 @@ public class MyTween {
 		while(true) {
 			
 			float timePassed = Time.time - timeStarted;
-			// Mathf.Lerp clamps its factor, so the final frames hold exactly toAlpha.
-			float curAlpha = Mathf.Lerp( fromAlpha, toAlpha, timePassed / time );
+			// Mathf.Lerp clamps its factor, so the final frames hold exactly toAlpha. A time of 0
+			// applies toAlpha at once, not the NaN of 0 / 0.
+			float curAlpha;
+			if ( time == 0 )
+				curAlpha = toAlpha;
+			else
+				curAlpha = Mathf.Lerp( fromAlpha, toAlpha, timePassed / time );
 			
 			foreach ( tk2dBaseSprite sprite in sprites ) {
 				sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, curAlpha);
