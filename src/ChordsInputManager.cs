@@ -26,8 +26,8 @@ public class ChordsInputManager : MonoBehaviour
 				_instance = FindObjectOfType(typeof (ChordsInputManager)) as ChordsInputManager;
 				if (_instance == null)
 				{
-					GameObject prefab = new GameObject("UIManager");
-					_instance = prefab.AddComponent<ChordsInputManager>();
+					GameObject go = new GameObject("UIManager");
+					_instance = go.AddComponent<ChordsInputManager>();
 				}
 			}
 			return _instance;
@@ -155,7 +155,7 @@ public class ChordsInputManager : MonoBehaviour
 	{
 		// The angle from the frame centre is converted to degrees. The quadrants map top-left to
 		// 0, top-right to 1, bottom-left to 2 and the rest to 3.
-		float angle = Mathf.Atan2(inputPointInWorld.y - centerOfButtons.y, inputPointInWorld.x - centerOfButtons.x)*57.29578f;
+		float angle = Mathf.Atan2(inputPointInWorld.y - centerOfButtons.y, inputPointInWorld.x - centerOfButtons.x)*Mathf.Rad2Deg;
 		
 		// Boundary angles such as 90 and 180 go to the first quadrant tested.
 		if(angle >= 90 && angle <= 180)
