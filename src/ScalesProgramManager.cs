@@ -50,8 +50,7 @@ public class ScalesProgramManager : AProgramManager {
 			if(Globals.IsPremiumVersion())
 			{
 				// Only a stored value above 0 activates a scale.
-				int isActi = PreviewLabs.PlayerPrefs.GetInt("ScalesSetting-" + ((Scales.ScaleName)i).ToString());
-				if(isActi > 0)
+				if(PreviewLabs.PlayerPrefs.GetInt("ScalesSetting-" + ((Scales.ScaleName)i).ToString()) > 0)
 				{
 					activatedScales.Add((Scales.ScaleName)i);
 				}
@@ -102,17 +101,16 @@ public class ScalesProgramManager : AProgramManager {
 			}
 			else
 			{
-				List<IntervalNote> baseScaleIncrementsOrdering = new List<IntervalNote>(Scales.GetNotesToPlay(currentBaseNote, scaleName, false));
+				List<IntervalNote> notesToShuffle = new List<IntervalNote>(Scales.GetNotesToPlay(currentBaseNote, scaleName, false));
 				List<IntervalNote> newOrder = new List<IntervalNote>();
-				newOrder.Add(baseScaleIncrementsOrdering[0]); //Don't randomize first note
-				baseScaleIncrementsOrdering.RemoveAt(0);
-				// i-- then i++ leaves i at 0, so the loop runs until the list is empty, drawing
-				// each remaining note once at random.
-				for(int i = 0; i < baseScaleIncrementsOrdering.Count; i--,i++)
+				newOrder.Add(notesToShuffle[0]); //Don't randomize first note
+				notesToShuffle.RemoveAt(0);
+				// Draws each remaining note once at random, until the list is empty.
+				while(notesToShuffle.Count > 0)
 				{
-					int randIndex = Random.Range(0, baseScaleIncrementsOrdering.Count);
-					newOrder.Add(baseScaleIncrementsOrdering[randIndex]);
-					baseScaleIncrementsOrdering.RemoveAt(randIndex);
+					int randIndex = Random.Range(0, notesToShuffle.Count);
+					newOrder.Add(notesToShuffle[randIndex]);
+					notesToShuffle.RemoveAt(randIndex);
 				}
 				
 				ansDictionary.Add(scaleName, newOrder.ToArray());
@@ -164,15 +162,15 @@ public class ScalesProgramManager : AProgramManager {
 
 			if(PreviewLabs.PlayerPrefs.GetInt("ScalesSetting-RandomizeNotes") > 0) //Randomize Note sequence
 			{
-				List<IntervalNote> baseScaleIncrementsOrdering = new List<IntervalNote>(Scales.GetNotesToPlay(currentBaseNote, currentCorrectScale, false));
+				List<IntervalNote> notesToShuffle = new List<IntervalNote>(Scales.GetNotesToPlay(currentBaseNote, currentCorrectScale, false));
 				List<IntervalNote> newOrder = new List<IntervalNote>();
-				newOrder.Add(baseScaleIncrementsOrdering[0]); //Don't randomize first note
-				baseScaleIncrementsOrdering.RemoveAt(0);
-				for(int i = 0; i < baseScaleIncrementsOrdering.Count; i--,i++)
+				newOrder.Add(notesToShuffle[0]); //Don't randomize first note
+				notesToShuffle.RemoveAt(0);
+				while(notesToShuffle.Count > 0)
 				{
-					int randIndex = Random.Range(0, baseScaleIncrementsOrdering.Count);
-					newOrder.Add(baseScaleIncrementsOrdering[randIndex]);
-					baseScaleIncrementsOrdering.RemoveAt(randIndex);
+					int randIndex = Random.Range(0, notesToShuffle.Count);
+					newOrder.Add(notesToShuffle[randIndex]);
+					notesToShuffle.RemoveAt(randIndex);
 				}
 				
 				// Clearing drops the shuffled orders of the previous question's scales.
